@@ -440,8 +440,8 @@ namespace HiddenFilesVirusRemover
             // Takes ownership of the chosen folder itself; icacls runs only if takeown succeeded.
             bat.AppendLine("cmd.exe /c takeown /f " + quotedPath + " && icacls " + quotedPath + " /grant administrators:F");
             // /r recurses into all contents and /d y answers yes to prompts on folders that cannot
-            // be listed, so the script never stops for input.
-            bat.AppendLine("cmd.exe /c takeown /f " + quotedPath + " /r /d y && icacls " + quotedPath + " /grant administrators:F");
+            // be listed, so the script never stops for input; icacls /t grants on all contents too.
+            bat.AppendLine("cmd.exe /c takeown /f " + quotedPath + " /r /d y && icacls " + quotedPath + " /grant administrators:F /t");
             // Clears hidden, system, read-only and archive flags on every file and folder (/s /d),
             // restoring items the shortcut virus hid.
             bat.AppendLine("attrib " + QuoteForBatch(Path.Combine(pathToolsPath, "*.*")) + " /s /d -h -s -r -a");
@@ -451,12 +451,13 @@ namespace HiddenFilesVirusRemover
             // The script deletes itself as its last step, so a later scan rewrites it from
             // scratch.
             bat.AppendLine("del HFVR.bat");
-            // Written to the current working directory under a fixed name; Process.Start below
-            // resolves the same relative name.
-            File.WriteAllText("HFVR.bat", bat.ToString());
 
             try
             {
+                // Written to the current working directory under a fixed name; Process.Start below
+                // resolves the same relative name.
+                File.WriteAllText("HFVR.bat", bat.ToString());
+
                 int count = 0;
                 // The "0" argument is passed to the batch script, which never reads it.
                 Process process = Process.Start("HFVR.bat", "0");
@@ -478,8 +479,8 @@ namespace HiddenFilesVirusRemover
             }
             catch (Exception ex)
             {
-                // Catches only failures of writing-independent steps such as starting the process;
-                // errors inside the batch commands are not seen here.
+                // Catches failures to write the script or to start the process; errors inside the
+                // batch commands are not seen here.
                 MessageBox.Show(ex.Message.ToString());
             }
         }

@@ -75,13 +75,30 @@ namespace HiddenFilesVirusRemover.Tests
             {
                 "@echo off",
                 "cmd.exe /c takeown /f " + quoted + " && icacls " + quoted + " /grant administrators:F",
-                "cmd.exe /c takeown /f " + quoted + " /r /d y && icacls " + quoted + " /grant administrators:F",
+                "cmd.exe /c takeown /f " + quoted + " /r /d y && icacls " + quoted + " /grant administrators:F /t",
                 "attrib \"" + Path.Combine(folder, "*.*") + "\" /s /d -h -s -r -a",
                 "del /S /F /Q \"" + Path.Combine(folder, "*.lnk") + "\"",
                 "del HFVR.bat",
             }, script.TrimEnd().Split(new[] { Environment.NewLine }, StringSplitOptions.None));
             Assert.Equal("", form.Label5.Text);
             Assert.Equal(0, form.ProgressBar1.Value);
+
+            // A working directory that can't be written (even by root) shows the failure in the box too
+            string before = Environment.CurrentDirectory;
+            Environment.CurrentDirectory = "/proc";
+            try
+            {
+                using (var unwritable = new HiddenFilesVirusRemover())
+                {
+                    unwritable.Show();
+                    Choose(unwritable, folder, "OK");
+                    Assert.Equal("MessageBoxForm", Answer(unwritable, unwritable.Button2, "OK").GetType().Name);
+                }
+            }
+            finally
+            {
+                Environment.CurrentDirectory = before;
+            }
         }
 
         // The quoting that Scan Now rests on: % is doubled everywhere, a trailing backslash inside the quotes
