@@ -84,21 +84,8 @@ namespace HiddenFilesVirusRemover.Tests
             Assert.Equal(0, form.ProgressBar1.Value);
 
             // A working directory that can't be written (even by root) shows the failure in the box too
-            string before = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = "/proc";
-            try
-            {
-                using (var unwritable = new HiddenFilesVirusRemover())
-                {
-                    unwritable.Show();
-                    Choose(unwritable, folder, "OK");
-                    Assert.Equal("MessageBoxForm", Answer(unwritable, unwritable.Button2, "OK").GetType().Name);
-                }
-            }
-            finally
-            {
-                Environment.CurrentDirectory = before;
-            }
+            Assert.Null(Scan(folder, out box, out form, "/proc"));
+            Assert.Equal("MessageBoxForm", box.GetType().Name);
         }
 
         // The quoting that Scan Now rests on: % is doubled everywhere, a trailing backslash inside the quotes
@@ -125,12 +112,12 @@ namespace HiddenFilesVirusRemover.Tests
             }
         }
 
-        // Chooses the folder in the form's dialog, clicks Scan Now in a fresh working directory,
-        // closes the box that opens and returns the script written there
-        private static string Scan(string folder, out Form box, out HiddenFilesVirusRemover scanned)
+        // Chooses the folder in the form's dialog, clicks Scan Now in the given or a fresh working
+        // directory, closes the box that opens and returns the script written there, if any
+        private static string Scan(string folder, out Form box, out HiddenFilesVirusRemover scanned, string work = null)
         {
             string before = Environment.CurrentDirectory;
-            Environment.CurrentDirectory = NewFolder("work");
+            Environment.CurrentDirectory = work ?? NewFolder("work");
             try
             {
                 using (var form = new HiddenFilesVirusRemover())
@@ -139,7 +126,7 @@ namespace HiddenFilesVirusRemover.Tests
                     form.Show();
                     Choose(form, folder, "OK");
                     box = Answer(form, form.Button2, "OK");
-                    return File.ReadAllText("HFVR.bat");
+                    return File.Exists("HFVR.bat") ? File.ReadAllText("HFVR.bat") : null;
                 }
             }
             finally
