@@ -23,8 +23,7 @@ namespace HiddenFilesVirusRemover.My.Resources
             {
                 if (ReferenceEquals(resourceMan, null))
                 {
-                    ResourceManager var = new ResourceManager("HiddenFilesVirusRemover.Resources", typeof(Resources).Assembly);
-                    resourceMan = var;
+                    resourceMan = new ResourceManager("HiddenFilesVirusRemover.Resources", typeof(Resources).Assembly);
                 }
                 return resourceMan;
             }
