@@ -431,8 +431,8 @@ namespace HiddenFilesVirusRemover
         {
             // Reads the path back from the text box, so the scan always uses whatever the text box
             // last showed.
-            string pathToolsPath = RichTextBox1.Text;
-            string quotedPath = QuoteForBatch(pathToolsPath);
+            string folderPath = RichTextBox1.Text;
+            string quotedPath = QuoteForBatch(folderPath);
 
             // Generates a BAT
             var bat = new StringBuilder();
@@ -444,10 +444,10 @@ namespace HiddenFilesVirusRemover
             bat.AppendLine("cmd.exe /c takeown /f " + quotedPath + " /r /d y && icacls " + quotedPath + " /grant administrators:F /t");
             // Clears hidden, system, read-only and archive flags on every file and folder (/s /d),
             // restoring items the shortcut virus hid.
-            bat.AppendLine("attrib " + QuoteForBatch(Path.Combine(pathToolsPath, "*.*")) + " /s /d -h -s -r -a");
+            bat.AppendLine("attrib " + QuoteForBatch(Path.Combine(folderPath, "*.*")) + " /s /d -h -s -r -a");
             // Deletes every .lnk shortcut under the path, including ones the user made; /Q
             // suppresses confirmation.
-            bat.AppendLine("del /S /F /Q " + QuoteForBatch(Path.Combine(pathToolsPath, "*.lnk")));
+            bat.AppendLine("del /S /F /Q " + QuoteForBatch(Path.Combine(folderPath, "*.lnk")));
             // The script deletes itself as its last step, so a later scan rewrites it from
             // scratch.
             bat.AppendLine("del HFVR.bat");
