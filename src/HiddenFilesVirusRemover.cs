@@ -458,19 +458,15 @@ namespace HiddenFilesVirusRemover
                 // resolves the same relative name.
                 File.WriteAllText("HFVR.bat", bat.ToString());
 
-                int count = 0;
                 // The "0" argument is passed to the batch script, which never reads it.
                 Process process = Process.Start("HFVR.bat", "0");
-                count = 1;
                 // Blocks the UI thread until the whole script finishes, so the form does not
                 // respond during a long scan on a large drive.
                 process.WaitForExit();
                 if (process.HasExited)
                 {
-                    // With count fixed at 1, this sets the bar to 100, its default maximum; the
-                    // bar only ever shows 0 or 100.
-                    ProgressBar1.Value = 100 * count;
-                    count = count + 1;
+                    // The bar only ever shows 0 or its maximum.
+                    ProgressBar1.Value = ProgressBar1.Maximum;
                 }
                 process.Close();
                 // Reported whenever the script ran to completion, whatever its own commands
