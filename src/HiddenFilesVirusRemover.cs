@@ -477,7 +477,7 @@ namespace HiddenFilesVirusRemover
             {
                 // Catches failures to write the script or to start the process; errors inside the
                 // batch commands are not seen here.
-                MessageBox.Show(ex.Message.ToString());
+                MessageBox.Show(ex.Message);
             }
         }
 
